@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum AVIconType
+{
+    NONE,
+    GEM,
+    COIN,
+    RATE,
+    PRINCESSES
+}

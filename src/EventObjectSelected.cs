@@ -1,0 +1,2 @@
+using UnityEngine;
+public delegate void EventObjectSelected(Transform trans, int index);

@@ -1,0 +1,11 @@
+using Common.Model.Provider;
+using Common.Dialogs;
+
+/// <summary>
+/// Text constants for the social posting failure dialogs.
+/// </summary>
+public class FacebookTextValues
+{	
+	public static string Failed = "Failed";
+	public static string FailedToPost = "Failed To Post";
+}

@@ -1,0 +1,17 @@
+namespace SimpleJSON
+{
+    /// <summary>
+    /// Tag numbers match SimpleJSON's binary format, so a changed value makes existing binary data
+    /// unreadable.
+    /// </summary>
+    public enum JSONBinaryTag
+    {
+        Array = 1,
+        Class = 2,
+        Value = 3,
+        IntValue = 4,
+        DoubleValue = 5,
+        BoolValue = 6,
+        FloatValue = 7,
+    }
+}
