@@ -1,6 +1,3 @@
-using Common.Model.Provider;
-using Common.Dialogs;
-
 /// <summary>
 /// Text constants for the social posting failure dialogs.
 /// </summary>

@@ -9,8 +9,13 @@ using Heyzap;
 /// Main menu panel. Button positions are captured once in Start. All show and hide animation is
 /// expressed as offsets from those captured positions.
 /// </summary>
-public class MenuMain2 : IMenu
+public class MenuMain : IMenu
 {
+	/// <summary>
+	/// Set by the first Show, which runs the loading bar; later Shows skip it until the quit path clears it.
+	/// </summary>
+	public static bool ShownMenuBefore;
+
 	public TweenScale wobbleTween;
 
 	private const float ADVERT_HEIGHT_OFFSET = 0f;

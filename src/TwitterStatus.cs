@@ -1,0 +1,8 @@
+/// <summary>
+/// Kept as an int in PlayerData.TwitterLiked.
+/// </summary>
+public enum TwitterStatus
+{
+	NOT_TWEETED,
+	TWEETED
+}
