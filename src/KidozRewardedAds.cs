@@ -225,7 +225,7 @@ public class KidozRewardedAds : MonoBehaviour
             /// type and the callback are stored only when a video is available; otherwise the user
             /// is told and a new fetch starts, and nothing is stored.
             /// </summary>
-            public static void ShowVideo(RewardType newtype, Action newUpdate)
+            public static void ShowVideo(RewardType newtype, Action newUpdate = null)
             {
                 if (HZIncentivizedAd.IsAvailable())
                 {

@@ -343,9 +343,9 @@ public class MenuShop : IMenu
 		if (!AVMsgBox.IsShowingDialog() && !AVMsgBox.IsShowingDialog())
 		{
 			// The video reward refreshes the balances through UpdateCoinGem when it completes;
-			// only an OK response starts the video.
+			// only a YES response starts the video.
 			AVMsgBox.Show("NOT ENOUGH COINS!", "Do you want to watch a video for 1000 more", AVMsgBoxType.YES_NO, (AVMsgBoxResponse response) => {
-				if (response == AVMsgBoxResponse.OK)
+				if (response == AVMsgBoxResponse.YES)
 				{
 					KidozRewardedAds.ShowVideo(RewardType.basicCoins, new Action(this.UpdateCoinGem));
 				}
