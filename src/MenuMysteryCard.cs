@@ -223,8 +223,9 @@ public class MenuMysteryCard : IMenu
                     GameData.HelmetQuantity += 1;
                     PlayerData.Helmet = GameData.HelmetQuantity;
                     break;
-                // This case changes no icon or text, and nothing is credited here.
+                // A character token is drawn and credited by GetTokenType, which sets the icon and text.
                 case CardRewards.RewardType.characterToken:
+                    GetTokenType(manager, reward);
                     break;
             }
 
