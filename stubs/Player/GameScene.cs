@@ -29,6 +29,7 @@ public static class GameScene
 		NMenuManager manager = Add<NMenuManager>();
 
 		BuildShop(manager.m_MenuShop);
+		BuildFreeCoinGem(manager.m_MenuFreeCoinGem);
 		BuildMysteryCards(manager.m_MenuMysteryCard);
 		manager.m_MenuCardCharacterUnlock.Starburst.AddComponent<Animation>();
 		BuildHouseAdSlot(manager.m_MenuOptions.gameObject);
@@ -73,6 +74,23 @@ public static class GameScene
 			SerializedFields.Fill(item, row);
 			shop.PowerupItems[i] = item;
 		}
+	}
+
+	/// <summary>
+	/// Each social and video offer, its button and reward texts, sits in the holder the screen hides
+	/// once the offer is claimed.
+	/// </summary>
+	private static void BuildFreeCoinGem(MenuFreeCoinGem menu)
+	{
+		Nest(menu.FacebookHolder, menu.LikeFacebook, menu.FacebookRewardFront, menu.FacebookRewardBack);
+		Nest(menu.TwitterHolder, menu.LikeTwitter, menu.TwitterRewardFront, menu.TwitterRewardBack);
+		Nest(menu.VideoAdHolder, menu.WatchVideo, menu.VideoAdRewardFront, menu.VideoAdRewardBack);
+	}
+
+	private static void Nest(GameObject holder, params Component[] parts)
+	{
+		foreach (Component part in parts)
+			part.transform.parent = holder.transform;
 	}
 
 	/// <summary>
