@@ -258,7 +258,7 @@ public class NMenuManager : MonoBehaviour
 	/// </summary>
 	public void UpdateCoinDisplay()
 	{
-		m_MenuPlay.CoinText.text = GameData.CoinHUDString;
+		m_MenuPlay.CoinText.text = GameData.CoinsCollectedOnRun.ToString();
 	}
 
 	/// <summary>
