@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -100,17 +101,32 @@ public sealed class TestGame : IDisposable
 		File.Delete(PrefsFile);
 	}
 
+	/// <summary>
+	/// The static state as the first start left it; the runtime runs a class's initializers once
+	/// per process, so each start restores these and reads the saved amounts as GameData does.
+	/// </summary>
+	private static Dictionary<FieldInfo, object> s_StartValues;
+
 	private static void ResetStatics()
 	{
-		foreach (Type type in s_StaticState)
+		if (s_StartValues == null)
 		{
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			{
-				if (!field.IsLiteral && !field.IsInitOnly)
-					field.SetValue(null, null);
-			}
-			if (type.TypeInitializer != null)
-				type.TypeInitializer.Invoke(null, null);
+			s_StartValues = s_StaticState
+				.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				.Where(f => !f.IsLiteral && !f.IsInitOnly)
+				.ToDictionary(f => f, f => f.GetValue(null));
 		}
+		foreach (KeyValuePair<FieldInfo, object> start in s_StartValues)
+			start.Key.SetValue(null, start.Value);
+
+		GameData.CoinsToSpend = PlayerData.Coins;
+		GameData.GemsToSpend = PlayerData.Gems;
+		GameData.HelmetQuantity = PlayerData.Helmet;
+		GameData.SuperBoostQuantity = PlayerData.SuperBoost;
+		GameData.DeathRocketQuantity = PlayerData.DeathRocket;
+		GameData.MagnetLevel = PlayerData.Magnet;
+		GameData.GliderLevel = PlayerData.Glider;
+		GameData.DoubleJumpLevel = PlayerData.DoubleJump;
+		GameData.ScoreDoublerLevel = PlayerData.ScoreDoubler;
 	}
 }
