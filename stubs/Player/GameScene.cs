@@ -28,8 +28,10 @@ public static class GameScene
 		Add<AVMsgBox>();
 		NMenuManager manager = Add<NMenuManager>();
 
+		BuildMainMenu(manager.m_MenuMain);
 		BuildShop(manager.m_MenuShop);
 		BuildFreeCoinGem(manager.m_MenuFreeCoinGem);
+		BuildResurrection(manager.m_MenuResurrection);
 		BuildMysteryCards(manager.m_MenuMysteryCard);
 		manager.m_MenuCardCharacterUnlock.Starburst.AddComponent<Animation>();
 		BuildHouseAdSlot(manager.m_MenuOptions.gameObject);
@@ -48,6 +50,33 @@ public static class GameScene
 		GameObject child = new GameObject(name);
 		child.transform.parent = parent.transform;
 		return child;
+	}
+
+	/// <summary>
+	/// Each button sits in the object the menu slides in and out.
+	/// </summary>
+	private static void BuildMainMenu(MenuMain menu)
+	{
+		Nest(menu.TapToPlayObject, menu.TapToPlay);
+		Nest(menu.SettingsObject, menu.Settings);
+		Nest(menu.RobotButtonObject, menu.RobotButton);
+		Nest(menu.DailyObject, menu.Daily);
+		Nest(menu.FriendsObject, menu.Friends);
+		Nest(menu.CharactersObject, menu.Characters);
+		Nest(menu.ShopObject, menu.Shop);
+		Nest(menu.FreeButtonObject, menu.FreeStuff, menu.FreeStuffFront, menu.FreeStuffBack);
+		Nest(menu.PaintSplatObject, menu.PaintSplat);
+	}
+
+	/// <summary>
+	/// Each revive button, with its texts, sits in the object the menu shows or hides.
+	/// </summary>
+	private static void BuildResurrection(MenuResurrection menu)
+	{
+		Nest(menu.GemButton, menu.ButtonSaveMe, menu.GemsCostTextFront, menu.GemsCostTextBack);
+		Nest(menu.TutorialButton, menu.ButtonTutorial);
+		Nest(menu.VideoButton, menu.ButtonVideo);
+		Nest(menu.CurrentGemsObject, menu.CurrentGems);
 	}
 
 	/// <summary>
@@ -94,7 +123,8 @@ public static class GameScene
 	}
 
 	/// <summary>
-	/// Each card sits under a holder that the card screen moves to the centre when it is picked.
+	/// Each card, with its button, sits under a holder that the card screen moves to the centre when
+	/// it is picked.
 	/// </summary>
 	private static void BuildMysteryCards(MenuMysteryCard menu)
 	{
@@ -108,6 +138,9 @@ public static class GameScene
 			SerializedFields.Fill(card, card.Card);
 			menu.Cards[i] = card;
 		}
+		Nest(menu.Cards[0].Card, menu.CardButton0);
+		Nest(menu.Cards[1].Card, menu.CardButton1);
+		Nest(menu.Cards[2].Card, menu.CardButton2);
 	}
 
 	/// <summary>

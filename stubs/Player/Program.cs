@@ -108,7 +108,7 @@ public static class Program
 
 	public static void Show(NMenuManager manager)
 	{
-		Console.WriteLine("menus: " + string.Join(" > ", manager.MenuStack.Select(m => m.GetType().Name)));
+		Console.WriteLine("menus: " + string.Join(" > ", manager.MenuStack.Select(m => m.name.Replace("m_", ""))));
 		IMenu top = manager.TopMenu;
 		if (top != null)
 			PrintTexts(top.gameObject);
