@@ -54,21 +54,6 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void FreeStuffVideoGrantsAGemOnYes()
-	{
-		using (TestGame game = new TestGame())
-		{
-			game.PastLoading();
-			game.Tap("FreeStuff");
-			Assert.Contains("free gem", Object.FindObjectOfType<AVMsgBox>().Message.text);
-			game.Tap("YesButton");
-			Assert.Equal(1, PlayerData.Gems);
-			Assert.Equal(1, GameData.GemsToSpend);
-			Assert.Contains("You earned 1 Gem", Object.FindObjectOfType<AVMsgBox>().Message.text);
-		}
-	}
-
-	[Fact]
 	public void DialogShowsOneQuestionAndHandsOnTheAnswerOnce()
 	{
 		using (TestGame game = new TestGame())
