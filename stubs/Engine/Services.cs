@@ -184,11 +184,6 @@ namespace UnityEngine
 			return Prefs.Ints.ContainsKey(key) || Prefs.Strings.ContainsKey(key);
 		}
 
-		public static void DeleteAll()
-		{
-			s_Store = new Store();
-		}
-
 		public static void Save()
 		{
 			File.WriteAllText(s_FilePath, JsonSerializer.Serialize(Prefs, new JsonSerializerOptions { WriteIndented = true }));
