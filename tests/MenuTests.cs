@@ -40,7 +40,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void PlayStartsARun()
+	public void PlayStartsARunAndTheWayBackLeavesTheMainMenuWorking()
 	{
 		using (TestGame game = new TestGame())
 		{
@@ -50,6 +50,28 @@ public class MenuTests
 			game.Wait(1f);
 			Assert.Equal(new[] { "MenuMain", "MenuPlay" }, game.Stack);
 			Assert.False(game.Menus.m_MenuMain.gameObject.activeSelf);
+
+			// The run ends in the death menu; back, back is the main menu, whose buttons answer.
+			Object.FindObjectOfType<GamePlayer>().SendToDeathMenu();
+			game.Back();
+			game.Back();
+			game.Wait(1f);
+			game.Tap("Shop");
+			game.Wait(1f);
+			Assert.Equal(new[] { "MenuMain", "MenuShop" }, game.Stack);
+			game.Back();
+			game.Wait(1f);
+
+			// Play starts a new run; the play screen's back leaves it, and play starts another.
+			for (int run = 0; run < 2; run++)
+			{
+				game.Tap("TapToPlay");
+				game.Wait(1f);
+				Assert.Equal(new[] { "MenuMain", "MenuPlay" }, game.Stack);
+				Assert.Equal(GameState.Playing, GameData.GameState);
+				game.Back();
+				game.Wait(1f);
+			}
 		}
 	}
 
