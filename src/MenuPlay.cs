@@ -47,6 +47,15 @@ public class MenuPlay : IMenu
 	}
 
 	/// <summary>
+	/// The back key leaves the run for the main menu.
+	/// </summary>
+	public override void OnBackButtonPressed()
+	{
+		GameData.GameState = GameState.MainMenu;
+		base.OnBackButtonPressed();
+	}
+
+	/// <summary>
 	/// A timer that reaches zero is dropped.
 	/// </summary>
 	private void Update()

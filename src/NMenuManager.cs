@@ -120,8 +120,8 @@ public class NMenuManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Hides the menu on top; the one below is shown only when showBelow is set. Popping the play
-	/// screen leaves the run for the main menu; popping the shop runs its close callback once.
+	/// Hides the menu on top; the one below is shown only when showBelow is set. Popping the shop
+	/// runs its close callback once.
 	/// </summary>
 	public void PopMenu(bool showBelow)
 	{
@@ -132,10 +132,6 @@ public class NMenuManager : MonoBehaviour
 		}
 		m_MenuStack.RemoveAt(m_MenuStack.Count - 1);
 		top.Hide();
-		if (top == m_MenuPlay)
-		{
-			GameData.GameState = GameState.MainMenu;
-		}
 
 		if (showBelow && TopMenu != null)
 		{
