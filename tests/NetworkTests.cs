@@ -208,6 +208,22 @@ public class NetworkTests
 	}
 
 	[Fact]
+	public void PushRegistrationIsSentAgainAfterAFailedOne()
+	{
+		bool up = false;
+		using (Local server = new Local(path => up ? "" : null))
+		using (TestGame game = new TestGame())
+		{
+			game.Wait(1f);
+			Assert.False(PlayerPrefs.HasKey("push_token"));
+			up = true;
+			DalvaTra.AVPushNotificationManager.Instance.Initialize();
+			game.Wait(1f);
+			Assert.Equal(PlayerPrefs.GetString("device_push_token"), PlayerPrefs.GetString("push_token"));
+		}
+	}
+
+	[Fact]
 	public void SlotHandsOutItsAdsInTurnSkippingTheGamesOwn()
 	{
 		string list = "{\"ads\":[" + Ad("a") + "," + Ad(AVAppConstants.AndroidPackageName) + "," + Ad("b") + "]}";

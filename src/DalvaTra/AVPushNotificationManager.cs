@@ -83,8 +83,8 @@ namespace DalvaTra
             if ( string.IsNullOrEmpty( m_PushToken ) )
                 yield break;
             
-            // Blocks overlapping registrations. On a request error the flag is never reset, so
-            // later attempts do nothing until the component is recreated.
+            // Blocks overlapping registrations. A request error clears the flag, so a later attempt
+            // sends again.
             if ( !m_InitializingToken )
             {
                 m_InitializingToken = true;
@@ -109,6 +109,7 @@ namespace DalvaTra
 
                 if ( request.DidErrorOccur )
                 {
+                    m_InitializingToken = false;
                     yield break;
                 }
 
@@ -122,7 +123,7 @@ namespace DalvaTra
         private IEnumerator RemovePreviousToken()
         {
             AVPHPRequest request = new AVPHPRequest( "https://api.gameserver.example/api", "user/removePushToken");
-            request.AddKeyValue( "t", GetCurrentUserPushToken() );
+            request.AddKeyValue( "t", PlayerPrefs.GetString( KEY_TOKEN ) );
             // The inner iterator is yielded directly, not through StartCoroutine, so Unity runs it
             // as a nested coroutine.
             yield return request.PerformRequest( true );
