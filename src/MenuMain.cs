@@ -469,6 +469,8 @@ public class MenuMain : IMenu
 	{
 		ResetTransformsForAnimation();
 
+		TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 1f);
+
 		AVUtility.TweenPositionEaseInOut(SettingsObject, TWEEN_POSITION_TIME, origSettingePos);
 		AVUtility.TweenPositionEaseInOut(TapToPlayObject, TWEEN_POSITION_TIME, origTapToPlayPos);
 		AVUtility.TweenPositionEaseInOut(PaintSplatObject, TWEEN_POSITION_TIME, origPaintSplatPos);
@@ -540,7 +542,7 @@ public class MenuMain : IMenu
 		WhatsNewButton.gameObject.transform.localPosition = origWhatsNewButtonPos + RightOffset;
 
 		// TapToPlay is reset to its position but not to its alpha. TweenAlpha in AnimatedHide
-		// fades it to 0, and nothing shown here fades it back in.
+		// fades it to 0, and AnimatedShow fades it back in.
 		TapToPlayObject.transform.localPosition = origTapToPlayPos + DownOffset;
 		DailyObject.transform.localPosition = origDailyPos + DownOffset;
 		FriendsObject.transform.localPosition = origFriendsPos + DownOffset;

@@ -18,6 +18,7 @@ public class MenuTests
 			game.Wait(1f);
 			Assert.False(main.Preloader.activeSelf);
 			Assert.Equal(Vector3.zero, main.ShopObject.transform.localPosition);
+			UISprite tapToPlay = main.TapToPlayObject.AddComponent<UISprite>();
 
 			game.Tap("Shop");
 			game.Wait(1f);
@@ -29,6 +30,7 @@ public class MenuTests
 			Assert.Equal(new[] { "MenuMain" }, game.Stack);
 			Assert.False(main.Preloader.activeSelf);
 			Assert.Equal(Vector3.zero, main.ShopObject.transform.localPosition);
+			Assert.Equal(1f, tapToPlay.color.a);
 
 			game.Back();
 			Assert.Contains("Violet still needs your help!", Object.FindObjectOfType<AVMsgBox>().Message.text);
