@@ -46,6 +46,7 @@ public class CoinCircleGenerator
 
 		active = true;
 		moveTarget = radius;
+		currentMoveAmount = 0;
 		collectTime = 0;
 		collected = false;
 		// The ring opens at speed 3. CollectAllCoins switches it to 5 while the ring closes in.

@@ -197,8 +197,8 @@ public class HoverboardData
 		// change HoverboardCount for ShowUnlockedItems in Play.cs when this list updates
         data.Add(JohnnyBravoHoverboard);
         data.Add(SkaterGirlHoverboard);
-        data.Add(BasketballHoverboard);
         data.Add(SurferHoverboard);
+        data.Add(BasketballHoverboard);
 
         return data.ToArray();
     }

@@ -86,10 +86,12 @@ public class JetpackController : MonoBehaviour
 		}
 	}
 
-	// Allow the GC to clean up - but keep instance for fast retrieval
+	// Destroy the instance - the next Setup loads a new one
 	public void Cleanup()
 	{
-		// This drops only the reference. The instance stays parented under JetpackBone.
+		// Hidden first, so the cape comes back and the next round's ShowJetpack is not skipped.
+		HideJetpack();
+		Destroy(Jetpack);
 		Jetpack = null;
 	}
 

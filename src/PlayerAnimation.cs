@@ -280,11 +280,16 @@ public class PlayerAnimation
 	/// <summary>
 	/// This is meant to be called repeatedly with the current player state. It restarts a fitting
 	/// loop once the one-shot clip for the current animation state has finished. While Grinding it
-	/// also starts, moves or stops the grind sparks.
+	/// also starts, moves or stops the grind sparks; any other state stops them.
 	/// </summary>
 	public void CheckRightAnimationPlaying(bool IsOnGround, PlayerState currentState)
 	{
 		currentPlayerState = currentState;
+		
+		if(currentPlayerState != PlayerState.Grinding && GrindSparks.isPlaying)
+		{
+			GrindSparks.Stop();
+		}
 		
 		// The helicopter states share this branch, so a finished stumble or slide still calls
 		// PlayRun. PlayPlayerAnimation then drops that run clip.
@@ -599,16 +604,11 @@ public class PlayerAnimation
 	{
 		m_PlayerObject.GetComponent<Animation>()[RUN].speed = 1.0f;
 		m_PlayerObject.GetComponent<Animation>()[RAMP_RUN].speed = 1.0f;
-		if(PlayerUpdateTimeMultiplier != 1.0f)
-		{
-			// A multiplier of exactly 1 skips this block, so speeds set by an earlier call below 1
-			// stay in place.
-			m_PlayerObject.GetComponent<Animation>()[JUMP1].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
-			m_PlayerObject.GetComponent<Animation>()[JUMP2].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
-			m_PlayerObject.GetComponent<Animation>()[JUMP3].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
-			m_PlayerObject.GetComponent<Animation>()[DOUBLE_JUMP].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
-			m_PlayerObject.GetComponent<Animation>()[SLIDE].speed = 0.7f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
-		}
+		m_PlayerObject.GetComponent<Animation>()[JUMP1].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
+		m_PlayerObject.GetComponent<Animation>()[JUMP2].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
+		m_PlayerObject.GetComponent<Animation>()[JUMP3].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
+		m_PlayerObject.GetComponent<Animation>()[DOUBLE_JUMP].speed = 1.0f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
+		m_PlayerObject.GetComponent<Animation>()[SLIDE].speed = 0.7f * (PlayerUpdateTimeMultiplier < 1.0f ? PlayerUpdateTimeMultiplier : 1.0f);
 	}
 	
 	/// <summary>

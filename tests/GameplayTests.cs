@@ -121,6 +121,15 @@ public class GameplayTests
 			jetpack.HideJetpack();
 			Assert.False(pack.gameObject.activeSelf);
 			Assert.True(jetpack.Cape.activeSelf);
+
+			// Cleaned up while shown, the next round has one jetpack again, and shows it.
+			jetpack.ShowJetpack();
+			jetpack.Cleanup();
+			Assert.True(jetpack.Cape.activeSelf);
+			jetpack.Setup(null);
+			pack = jetpack.JetpackBone.Cast<Transform>().Single();
+			jetpack.ShowJetpack();
+			Assert.True(pack.gameObject.activeSelf);
 		}
 	}
 
@@ -160,6 +169,12 @@ public class GameplayTests
 			game.Wait(1.1f);
 			player.CheckRightAnimationPlaying(true, PlayerState.Running);
 			Assert.True(body.IsPlaying("Running_Run"));
+
+			// A slowdown slows the slide; back at full speed it plays at its own speed again.
+			player.UpdateAnimationSpeeds(0.5f);
+			Assert.Equal(0.35f, body["Running_Duck"].speed, 3);
+			player.UpdateAnimationSpeeds(1f);
+			Assert.Equal(0.7f, body["Running_Duck"].speed, 3);
 
 			player.PlayDeathAnim(AGObstacleDefinition.AnimationType.SWIM);
 			Assert.True(body.IsPlaying("Running_Swim"));
@@ -220,6 +235,11 @@ public class GameplayTests
 			Assert.True(body.IsPlaying("Running_GrindIdle"));
 			player.CheckRightAnimationPlaying(false, PlayerState.Grinding);
 			Assert.False(sparks.isPlaying);
+
+			// Leaving the rail for the run stops the sparks as well.
+			player.CheckRightAnimationPlaying(true, PlayerState.Grinding);
+			player.CheckRightAnimationPlaying(true, PlayerState.Running);
+			Assert.False(sparks.isPlaying);
 		}
 	}
 
@@ -276,6 +296,21 @@ public class GameplayTests
 			Assert.All(coins, c => Assert.Same(manager.transform, c.transform.parent));
 			Assert.Equal(Vector3.up * 1000, ring.GetRingPos());
 			Assert.Contains(manager.SpawnCoin(Vector3.zero), coins);
+		}
+	}
+
+	[Fact]
+	public void CoinRingReleasedBeforeItsCollectOpensOutWhenStartedAgain()
+	{
+		using (new TestGame())
+		{
+			CoinCircleGenerator ring = Ring(4, Vector3.zero, out GameCoinManager manager, out Coin[] coins);
+			Frames(ring, 30);
+			ring.Release();
+			stCell cell = new stCell();
+			ring.OnStart(cell, manager, 4, Vector3.zero);
+			Frames(ring, 30);
+			Assert.All(cell.m_Coins, c => Assert.NotEqual(Vector3.zero, c.transform.localPosition));
 		}
 	}
 
