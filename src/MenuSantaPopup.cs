@@ -62,10 +62,10 @@ public class MenuSantaPopup : IMenu
 		base.Show();
 		this.ResetForAnimation();
 		base.StartCoroutine(this.AnimatedShow());
-		string str = string.Empty;
-		if (str != string.Empty)
+		string price = string.Empty;
+		if (price != string.Empty)
 		{
-			this.PriceFront.text = str;
+			this.PriceFront.text = price;
 			this.PriceBack.text = this.PriceFront.text;
 		}
 		this.isShowing = true;
@@ -122,7 +122,7 @@ public class MenuSantaPopup : IMenu
 
 	private void BuyButtonOnClick()
 	{
-		PluginInterface.GoogleAnalyticsInstance.LogEvent("Santa", "Buy", string.Empty, (long)0);
+		PluginInterface.GoogleAnalyticsInstance.LogEvent("Santa", "Buy", string.Empty, 0);
 	}
 
 	/// <summary>

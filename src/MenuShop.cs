@@ -78,19 +78,19 @@ public class MenuShop : IMenu
 		this.Gems.OnClick += new Action(this.GemsOnClick);
 		// Each row's button is wired to its own handler, which raises PurchaseItem back to this
 		// shop; the price is drawn once here and redrawn after each purchase.
-		for (int i = 0; i < (int)this.ConsumableItems.Length; i++)
+		for (int i = 0; i < this.ConsumableItems.Length; i++)
 		{
 			this.ConsumableItems[i].BuyButton.OnClick += new Action(this.ConsumableItems[i].BuyButtonOnClick);
 			this.ConsumableItems[i].PurchaseItem += new Action<MenuShop.ItemType>(this.PurchaseItem);
 			this.ConsumableItems[i].SetPriceAndDescription();
 		}
-		for (int j = 0; j < (int)this.InAppItems.Length; j++)
+		for (int j = 0; j < this.InAppItems.Length; j++)
 		{
 			this.InAppItems[j].BuyButton.OnClick += new Action(this.InAppItems[j].BuyButtonOnClick);
 			this.InAppItems[j].PurchaseInApp += new Action<int>(this.PurchaseInApp);
 			this.InAppItems[j].SetPriceAndDescription();
 		}
-		for (int k = 0; k < (int)this.PowerupItems.Length; k++)
+		for (int k = 0; k < this.PowerupItems.Length; k++)
 		{
 			this.PowerupItems[k].BuyButton.OnClick += new Action(this.PowerupItems[k].BuyButtonOnClick);
 			this.PowerupItems[k].PurchaseItem += new Action<MenuShop.ItemType>(this.PurchaseItem);
@@ -114,7 +114,7 @@ public class MenuShop : IMenu
 		{
 			this.UpdateCoinGem();
 		}
-		for (int j = 0; j < (int)this.ConsumableItems.Length; j++)
+		for (int j = 0; j < this.ConsumableItems.Length; j++)
 		{
 			this.ConsumableItems[j].SetAmount();
 		}
@@ -176,7 +176,7 @@ public class MenuShop : IMenu
 				// keeping both in step.
 				PlayerData.DeathRocket = GameData.DeathRocketQuantity;
 				Mission.AddProgressToMissions(MissionType.PurchaseAnItem, 1f);
-				PluginInterface.GoogleAnalyticsInstance.LogEvent("Boost", "Bought", "Bonus Blast", (long)0);
+				PluginInterface.GoogleAnalyticsInstance.LogEvent("Boost", "Bought", "Bonus Blast", 0);
 				Achievements.AddProgressToAchievements(AchievementType.BuyConsumable, 1f);
 				break;
 			}
@@ -190,7 +190,7 @@ public class MenuShop : IMenu
 				GameData.SuperBoostQuantity++;
 				PlayerData.SuperBoost = GameData.SuperBoostQuantity;
 				Mission.AddProgressToMissions(MissionType.PurchaseAnItem, 1f);
-				PluginInterface.GoogleAnalyticsInstance.LogEvent("Boost", "Bought", "Helicopter", (long)0);
+				PluginInterface.GoogleAnalyticsInstance.LogEvent("Boost", "Bought", "Helicopter", 0);
 				Achievements.AddProgressToAchievements(AchievementType.BuyConsumable, 1f);
 				break;
 			}
@@ -204,7 +204,7 @@ public class MenuShop : IMenu
 				GameData.HelmetQuantity++;
 				PlayerData.Helmet = GameData.HelmetQuantity;
 				Mission.AddProgressToMissions(MissionType.PurchaseAnItem, 1f);
-				PluginInterface.GoogleAnalyticsInstance.LogEvent("Boost", "Bought", "Helmet", (long)0);
+				PluginInterface.GoogleAnalyticsInstance.LogEvent("Boost", "Bought", "Helmet", 0);
 				Achievements.AddProgressToAchievements(AchievementType.BuyConsumable, 1f);
 				break;
 			}
@@ -233,7 +233,7 @@ public class MenuShop : IMenu
 				GameData.MagnetLevel++;
 				PlayerData.Magnet = GameData.MagnetLevel;
 				Mission.AddProgressToMissions(MissionType.PurchaseAnItem, 1f);
-				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Magnet", string.Concat("Level ", GameData.MagnetLevel), (long)0);
+				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Magnet", string.Concat("Level ", GameData.MagnetLevel), 0);
 				// The upgrade achievement counts only on the purchase that reaches the top level,
 				// e.g. going from 4 to 5 with 5 prices.
 				if (GameData.MagnetLevel >= (int)PlayerData.MagnetPrices.Length)
@@ -252,7 +252,7 @@ public class MenuShop : IMenu
 				GameData.GliderLevel++;
 				PlayerData.Glider = GameData.GliderLevel;
 				Mission.AddProgressToMissions(MissionType.PurchaseAnItem, 1f);
-				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Glider", string.Concat("Level ", GameData.GliderLevel), (long)0);
+				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Glider", string.Concat("Level ", GameData.GliderLevel), 0);
 				if (GameData.GliderLevel >= (int)PlayerData.GliderPrices.Length)
 				{
 					Achievements.AddProgressToAchievements(AchievementType.UpgradePowerup, 1f);
@@ -269,7 +269,7 @@ public class MenuShop : IMenu
 				GameData.DoubleJumpLevel++;
 				PlayerData.DoubleJump = GameData.DoubleJumpLevel;
 				Mission.AddProgressToMissions(MissionType.PurchaseAnItem, 1f);
-				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Double Jump", string.Concat("Level ", GameData.DoubleJumpLevel), (long)0);
+				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Double Jump", string.Concat("Level ", GameData.DoubleJumpLevel), 0);
 				if (GameData.DoubleJumpLevel >= (int)PlayerData.DoubleJumpPrices.Length)
 				{
 					Achievements.AddProgressToAchievements(AchievementType.UpgradePowerup, 1f);
@@ -286,7 +286,7 @@ public class MenuShop : IMenu
 				GameData.ScoreDoublerLevel++;
 				PlayerData.ScoreDoubler = GameData.ScoreDoublerLevel;
 				Mission.AddProgressToMissions(MissionType.PurchaseAnItem, 1f);
-				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Score Doubler", string.Concat("Level ", GameData.ScoreDoublerLevel), (long)0);
+				PluginInterface.GoogleAnalyticsInstance.LogEvent("Powerup", "Score Doubler", string.Concat("Level ", GameData.ScoreDoublerLevel), 0);
 				if (GameData.ScoreDoublerLevel >= (int)PlayerData.ScoreDoublerPrices.Length)
 				{
 					Achievements.AddProgressToAchievements(AchievementType.UpgradePowerup, 1f);
@@ -340,7 +340,7 @@ public class MenuShop : IMenu
 
 	public void NoCoinsOnClick()
 	{
-		if (!AVMsgBox.IsShowingDialog() && !AVMsgBox.IsShowingDialog())
+		if (!AVMsgBox.IsShowingDialog())
 		{
 			// The video reward refreshes the balances through UpdateCoinGem when it completes;
 			// only a YES response starts the video.
@@ -406,8 +406,8 @@ public class MenuShop : IMenu
 
 		public void SetPriceAndDescription()
 		{
-			string str = string.Empty;
-			if (str != string.Empty)
+			string price = string.Empty;
+			if (price != string.Empty)
 			{
 				this.PriceTextBack.text = this.PriceTextFront.text;
 			}
@@ -514,31 +514,31 @@ public class MenuShop : IMenu
 		/// </summary>
 		public void SetPriceAndDescription()
 		{
-			int helmetPrice = 0;
+			int price = 0;
 			switch (this.itemType)
 			{
 				case MenuShop.ItemType.Helmet:
 				{
-					helmetPrice = PlayerData.HelmetPrice;
+					price = PlayerData.HelmetPrice;
 					break;
 				}
 				case MenuShop.ItemType.BonusBlast:
 				{
-					helmetPrice = PlayerData.DeathRockePrice;
+					price = PlayerData.DeathRockePrice;
 					break;
 				}
 				case MenuShop.ItemType.SuperBoost:
 				{
-					helmetPrice = PlayerData.SuperBoostPrice;
+					price = PlayerData.SuperBoostPrice;
 					break;
 				}
 				case MenuShop.ItemType.MysteryCard:
 				{
-					helmetPrice = PlayerData.MysteryCardPrice;
+					price = PlayerData.MysteryCardPrice;
 					break;
 				}
 			}
-			this.PriceTextBack.text = helmetPrice.ToString("N0");
+			this.PriceTextBack.text = price.ToString("N0");
 			this.PriceTextFront.text = this.PriceTextBack.text;
 			this.SetAmount();
 		}
@@ -546,29 +546,29 @@ public class MenuShop : IMenu
 		public void SetAmount()
 		{
 			// MysteryCard has no stored quantity, so it shows 0.
-			int deathRocketQuantity = 0;
+			int quantity = 0;
 			switch (this.itemType)
 			{
 				case MenuShop.ItemType.Helmet:
 				{
-					deathRocketQuantity = GameData.HelmetQuantity;
+					quantity = GameData.HelmetQuantity;
 					break;
 				}
 				case MenuShop.ItemType.BonusBlast:
 				{
-					deathRocketQuantity = GameData.DeathRocketQuantity;
+					quantity = GameData.DeathRocketQuantity;
 					break;
 				}
 				case MenuShop.ItemType.SuperBoost:
 				{
-					deathRocketQuantity = GameData.SuperBoostQuantity;
+					quantity = GameData.SuperBoostQuantity;
 					break;
 				}
 			}
-			this.itemAmount.text = deathRocketQuantity.ToString("N0");
+			this.itemAmount.text = quantity.ToString("N0");
 			// Above two digits the count is shrunk to 70% so three or more digits fit in the same
 			// space.
-			if (deathRocketQuantity <= 99)
+			if (quantity <= 99)
 			{
 				this.itemAmount.transform.localScale = Vector3.one;
 			}
@@ -613,77 +613,77 @@ public class MenuShop : IMenu
 		}
 
 		/// <summary>
-		/// At max level flag is set and "Max" replaces the price. The length arrays are still read
+		/// At max level isMaxLevel is set and "Max" replaces the price. The length arrays are still read
 		/// at the level index, so each must have one more entry than its price array.
 		/// </summary>
 		public void SetPriceAndDescription()
 		{
-			int magnetPrices = 0;
-			int num = 0;
-			float single = 0f;
-			bool flag = false;
+			int price = 0;
+			int level = 0;
+			float duration = 0f;
+			bool isMaxLevel = false;
 			switch (this.itemType)
 			{
 				case MenuShop.ItemType.Magnet:
 				{
-					if (GameData.MagnetLevel < (int)PlayerData.MagnetPrices.Length)
+					if (GameData.MagnetLevel < PlayerData.MagnetPrices.Length)
 					{
-						magnetPrices = PlayerData.MagnetPrices[GameData.MagnetLevel];
+						price = PlayerData.MagnetPrices[GameData.MagnetLevel];
 					}
 					else
 					{
-						flag = true;
+						isMaxLevel = true;
 					}
-					num = GameData.MagnetLevel;
-					single = PlayerData.MagnetLengths[GameData.MagnetLevel];
+					level = GameData.MagnetLevel;
+					duration = PlayerData.MagnetLengths[GameData.MagnetLevel];
 					break;
 				}
 				case MenuShop.ItemType.Glider:
 				{
-					if (GameData.GliderLevel < (int)PlayerData.GliderPrices.Length)
+					if (GameData.GliderLevel < PlayerData.GliderPrices.Length)
 					{
-						magnetPrices = PlayerData.GliderPrices[GameData.GliderLevel];
+						price = PlayerData.GliderPrices[GameData.GliderLevel];
 					}
 					else
 					{
-						flag = true;
+						isMaxLevel = true;
 					}
-					num = GameData.GliderLevel;
-					single = PlayerData.GliderLengths[GameData.GliderLevel];
+					level = GameData.GliderLevel;
+					duration = PlayerData.GliderLengths[GameData.GliderLevel];
 					break;
 				}
 				case MenuShop.ItemType.Double_Jump:
 				{
-					if (GameData.DoubleJumpLevel < (int)PlayerData.DoubleJumpPrices.Length)
+					if (GameData.DoubleJumpLevel < PlayerData.DoubleJumpPrices.Length)
 					{
-						magnetPrices = PlayerData.DoubleJumpPrices[GameData.DoubleJumpLevel];
+						price = PlayerData.DoubleJumpPrices[GameData.DoubleJumpLevel];
 					}
 					else
 					{
-						flag = true;
+						isMaxLevel = true;
 					}
-					num = GameData.DoubleJumpLevel;
-					single = PlayerData.DoubleJumpLengths[GameData.DoubleJumpLevel];
+					level = GameData.DoubleJumpLevel;
+					duration = PlayerData.DoubleJumpLengths[GameData.DoubleJumpLevel];
 					break;
 				}
 				case MenuShop.ItemType.Score_Doubler:
 				{
-					if (GameData.ScoreDoublerLevel < (int)PlayerData.ScoreDoublerPrices.Length)
+					if (GameData.ScoreDoublerLevel < PlayerData.ScoreDoublerPrices.Length)
 					{
-						magnetPrices = PlayerData.ScoreDoublerPrices[GameData.ScoreDoublerLevel];
+						price = PlayerData.ScoreDoublerPrices[GameData.ScoreDoublerLevel];
 					}
 					else
 					{
-						flag = true;
+						isMaxLevel = true;
 					}
-					num = GameData.ScoreDoublerLevel;
-					single = PlayerData.ScoreDoublerLengths[GameData.ScoreDoublerLevel];
+					level = GameData.ScoreDoublerLevel;
+					duration = PlayerData.ScoreDoublerLengths[GameData.ScoreDoublerLevel];
 					break;
 				}
 			}
-			if (!flag)
+			if (!isMaxLevel)
 			{
-				this.PriceTextBack.text = magnetPrices.ToString("N0");
+				this.PriceTextBack.text = price.ToString("N0");
 				this.PriceTextFront.text = this.PriceTextBack.text;
 			}
 			else
@@ -693,9 +693,9 @@ public class MenuShop : IMenu
 			}
 			// Level pips below the current level are lit; e.g. level 2 lights pips 0 and 1 and
 			// hides the rest.
-			for (int i = 0; i < (int)this.FullLevels.Length; i++)
+			for (int i = 0; i < this.FullLevels.Length; i++)
 			{
-				if (i >= num)
+				if (i >= level)
 				{
 					this.FullLevels[i].gameObject.SetActive(false);
 				}
@@ -704,7 +704,7 @@ public class MenuShop : IMenu
 					this.FullLevels[i].gameObject.SetActive(true);
 				}
 			}
-			this.LevelText.text = string.Concat("Level ", num);
+			this.LevelText.text = string.Concat("Level ", level);
 			this.DurationText.text = string.Empty;
 		}
 
