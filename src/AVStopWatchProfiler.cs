@@ -17,6 +17,6 @@ public class AVStopWatchProfiler
 	public void Stop()
 	{
 		m_StopWatch.Stop();
-		UnityEngine.Debug.Log("Profiler Stopping ["+m_Name+"]: " + (float)m_StopWatch.Elapsed.Ticks/10000f + " ms");
+		UnityEngine.Debug.Log("Profiler Stopping ["+m_Name+"]: " + m_StopWatch.Elapsed.Ticks/10000f + " ms");
 	}
 }
